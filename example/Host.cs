@@ -36,8 +36,7 @@ internal class Host
             Click(words[1], words.ElementAtOrDefault(2));
         else if (command == "toggle" && words.Length == 2 && typeof(MenuController).GetField(words[1])?.GetValue(scene.menu) is Toggle toggle)
         {
-            toggle.isOn = !toggle.isOn;
-            Engine.Step();
+            Engine.Step(() => toggle.isOn = !toggle.isOn);
         }
         else if (command == "gui" && words.Length >= 2)
         {
@@ -74,8 +73,8 @@ internal class Host
 
     static IEnumerable<GameObject> Scene() => GameObject.all.Where(g => g.inScene && g.activeInHierarchy).ToArray();
 
-    /// <summary>A button wired to that public method of that scene component, as Unity's Button does;
-    /// Closer's methods take the object named after it.</summary>
+    /// <summary>A button wired to that public method of that scene component, clicked in a frame's Update
+    /// as in Unity; Closer's methods take the object named after it.</summary>
     void Click(string target, string objectName)
     {
         string[] names = target.Split('.');
@@ -88,8 +87,7 @@ internal class Host
             Console.WriteLine("no button for " + target + (objectName == null ? "" : " " + objectName));
             return;
         }
-        method.Invoke(component, objectName == null ? null : new object[] { argument });
-        Engine.Step();
+        Engine.Step(() => method.Invoke(component, objectName == null ? null : new object[] { argument }));
     }
 
     /// <summary>Prints what the screen would show.</summary>
