@@ -132,6 +132,8 @@ public class GameController : MonoBehaviour
 
     public void ResetGame()
     {
+        gameStarted = false;
+        enemySpeed = 0;
         ResetLevel();
         CameraFollower.Instance.SetPauseView();
         CharObj.Instance.SetLive();
