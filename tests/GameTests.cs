@@ -34,9 +34,11 @@ public class GameTests
         foreach (Trash part in GameObject.all.SelectMany(g => g.components).OfType<Trash>().ToArray())
             UnityEngine.Object.Destroy(part.gameObject);
         foreach (var (part, x, z) in parts)
-            UnityEngine.Object.Instantiate(scene.parts[part], new Vector3(x, 0, z), default(Quaternion));
+            Place(part, x, z);
         Engine.Step();
     }
+
+    void Place(int part, float x, float z) => UnityEngine.Object.Instantiate(scene.parts[part], new Vector3(x, 0, z), default(Quaternion));
 
     GameObject Cube(float x, float z) => UnityEngine.Object.Instantiate(scene.parts[2].transform.GetChild(2).GetChild(0).gameObject, new Vector3(x, 0, z), default(Quaternion));
 
@@ -107,15 +109,15 @@ public class GameTests
     public void MoneyAddsItsValue()
     {
         Start("Moneys=100", "SFX=1");
-        Track((0, 0, 0));
-        GameObject money = Named("Money").Single();
-        int value = int.Parse(Enumerable.Range(0, 3).Select(money.transform.GetChild).Single(c => c.gameObject.activeSelf).gameObject.name.TrimEnd('$'));
-        Do("click MenuController.MMtoIG", "run 1");
-        Assert.Equal(100 + value, Pref("Moneys"));
-        Assert.Equal(100 + value + "$", Text("ig_moneys"));
-        Assert.Single(Named("Moneys Particle(Clone)"));
-        Assert.Single(Named("Sound_Moneys(Clone)"));
+        Track((0, 0, 0), (0, 0, 10), (0, 0, 20), (0, 0, 30));
+        int[] values = Named("Money").Select(m => int.Parse(Enumerable.Range(0, 3).Select(m.transform.GetChild).Single(c => c.gameObject.activeSelf).gameObject.name.TrimEnd('$'))).ToArray();
+        Assert.Equal(3, values.Distinct().Count());
+        Do("click MenuController.MMtoIG", "run 7");
+        Assert.Equal(100 + values.Sum(), Pref("Moneys"));
+        Assert.Equal(100 + values.Sum() + "$", Text("ig_moneys"));
         Assert.Empty(Named("Money"));
+        Assert.NotEmpty(Named("Moneys Particle(Clone)"));
+        Assert.NotEmpty(Named("Sound_Moneys(Clone)"));
     }
 
     [Fact]
@@ -210,17 +212,21 @@ public class GameTests
     public void RetryAndBackToMenuLayTheLevelAnew()
     {
         Start();
-        Track((2, 0, 5));
-        Do("click MenuController.MMtoIG", "run 2.2");
+        Place(2, 0, 5);
+        Do("click MenuController.MMtoIG", "drag 50 45", "run 2.2");
         GameObject oldStart = GameObject.FindGameObjectWithTag("Start");
         Do("click MenuController.RestartGame", "run 0.6");
         Assert.Equal("window_ig", Window);
         Assert.NotSame(oldStart, GameObject.FindGameObjectWithTag("Start"));
+        Assert.Equal(0, Runner.x);
         Assert.InRange(Runner.z, 2, 4);
+        Assert.Equal("Live", Pose);
+        Assert.Equal(9, GameObject.all.Count(g => g.inScene && g.GetComponent<Trash>() != null && g.transform.position.z >= 10));
         Assert.Equal((0.1f, 0.08f, 1f), (scene.game.playerSpeed, scene.game.enemySpeed, Volume));
-        Do("click MenuController.GameToMainMenu", "run 0.6");
+        Track((2, 0, 5));
+        Do("run 1.5", "click MenuController.GameToMainMenu", "run 0.6");
         Assert.Equal("window_mm", Window);
-        Assert.Equal("PauseIdle", scene.camera.GetComponent<Animator>().state);
+        Assert.Equal(("PauseIdle", "Live"), (scene.camera.GetComponent<Animator>().state, Pose));
         Assert.Equal(0, Runner.z);
         Assert.False(scene.game.gameStarted);
     }
