@@ -35,9 +35,7 @@ internal class Host
         if (command == "click" && words.Length >= 2)
             Click(words[1], words.ElementAtOrDefault(2));
         else if (command == "toggle" && words.Length == 2 && typeof(MenuController).GetField(words[1])?.GetValue(scene.menu) is Toggle toggle)
-        {
             Engine.Step(() => toggle.isOn = !toggle.isOn);
-        }
         else if (command == "gui" && words.Length >= 2)
         {
             string label = GUILayout.pressed = line.Trim().Substring(4).Trim();
@@ -71,8 +69,6 @@ internal class Host
 
     static bool Number(string word, out float value) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
-    static IEnumerable<GameObject> Scene() => GameObject.all.Where(g => g.inScene && g.activeInHierarchy).ToArray();
-
     /// <summary>A button wired to that public method of that scene component, clicked in a frame's Update
     /// as in Unity; Closer's methods take the object named after it.</summary>
     void Click(string target, string objectName)
@@ -93,7 +89,7 @@ internal class Host
     /// <summary>Prints what the screen would show.</summary>
     void Show()
     {
-        foreach (GameObject window in Scene().Where(g => g.transform is RectTransform))
+        foreach (GameObject window in GameObject.Active.Where(g => g.transform is RectTransform))
             Console.WriteLine(window.name + ": " + string.Join(", ", Tree(window).Skip(1).Where(g => g.activeInHierarchy && g.name != "shadow").Select(Widget)));
         Transform skin = scene.model.transform.GetChild(0);
         string pose = Enumerable.Range(0, skin.childCount).Select(skin.GetChild).First(m => m.gameObject.activeSelf).gameObject.name;
@@ -105,8 +101,8 @@ internal class Host
         float z = scene.model.transform.position.z;
         Console.WriteLine($"runner {scene.model.transform.position} at speed {scene.game.playerSpeed:F2}, " +
             $"{GameObject.FindGameObjectsWithTag("Enemy").Length} enemies at speed {scene.game.enemySpeed:F2}, " +
-            "facebook: " + string.Join(" | ", Scene().SelectMany(g => g.components).OfType<MenuBase>().Select(m => m.Status)));
-        Console.WriteLine("ahead: " + string.Join(", ", Scene().Where(g => g.GetComponent<Collider>() != null && g != scene.model && g.transform.position.z >= z - 1 && g.transform.position.z <= z + 12)
+            "facebook: " + string.Join(" | ", GameObject.Active.SelectMany(g => g.components).OfType<MenuBase>().Select(m => m.Status)));
+        Console.WriteLine("ahead: " + string.Join(", ", GameObject.Active.Where(g => g.GetComponent<Collider>() != null && g != scene.model && g.transform.position.z >= z - 1 && g.transform.position.z <= z + 12)
             .OrderBy(g => g.transform.position.z).Select(g => g.name + " " + g.transform.position)));
     }
 

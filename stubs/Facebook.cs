@@ -17,27 +17,23 @@ namespace Facebook.Unity
 
     public interface IAccessTokenRefreshResult : IResult { }
 
-    public interface IAppLinkResult : IResult
-    {
-        string Url { get; }
-    }
+    public interface IAppLinkResult : IResult { }
 
     class Result : IAccessTokenRefreshResult, IAppLinkResult
     {
         public string Error { get; set; }
         public string RawResult { get; set; }
-        public string Url { get; set; }
     }
 
     public static class FB
     {
         public static string AppId = "";
 
-        public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null) =>
+        public static void LogAppEvent(string logEvent, Dictionary<string, object> parameters = null) =>
             Console.WriteLine("FB event " + logEvent + (parameters == null ? "" : " " + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value))));
 
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback) =>
-            callback(new Result { Url = "", RawResult = "{\"url\":\"\"}" });
+            callback(new Result { RawResult = "{\"url\":\"\"}" });
 
         public static class Mobile
         {
@@ -45,7 +41,7 @@ namespace Facebook.Unity
                 callback(new Result { Error = "No user is signed in" });
 
             public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback) =>
-                callback(new Result { Url = "", RawResult = "{\"url\":\"\"}" });
+                callback(new Result { RawResult = "{\"url\":\"\"}" });
         }
     }
 }

@@ -42,9 +42,9 @@ public class GameTests
 
     GameObject Cube(float x, float z) => UnityEngine.Object.Instantiate(scene.parts[2].transform.GetChild(2).GetChild(0).gameObject, new Vector3(x, 0, z), default(Quaternion));
 
-    static GameObject[] Named(string name) => GameObject.all.Where(g => g.inScene && g.activeInHierarchy && g.name == name).ToArray();
+    static GameObject[] Named(string name) => GameObject.Active.Where(g => g.name == name).ToArray();
     static int Pref(string key) => PlayerPrefs.GetInt(key);
-    static string Window => string.Join(",", GameObject.all.Where(g => g.inScene && g.activeInHierarchy && g.transform is RectTransform).Select(g => g.name));
+    static string Window => string.Join(",", GameObject.Active.Where(g => g.transform is RectTransform).Select(g => g.name));
     T Menu<T>(string field) => (T)typeof(MenuController).GetField(field).GetValue(scene.menu);
     string Text(string field) => Menu<Text>(field).text;
     bool Enabled(string button) => Menu<GameObject>(button).GetComponent<Button>().interactable;

@@ -101,6 +101,9 @@ namespace UnityEngine
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool inScene => !destroyed && !transform.root.gameObject.asset;
 
+        /// <summary>The active objects of the scene.</summary>
+        internal static GameObject[] Active => all.Where(g => g.inScene && g.activeInHierarchy).ToArray();
+
         public void SetActive(bool value)
         {
             active = value;
@@ -121,7 +124,7 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            all.Where(g => g.tag == tag && g.inScene && g.activeInHierarchy).ToArray();
+            Active.Where(g => g.tag == tag).ToArray();
     }
 
     public class Component : Object

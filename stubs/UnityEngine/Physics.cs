@@ -45,7 +45,7 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         internal static IEnumerable<Collider> Colliders() =>
-            GameObject.all.Where(g => g.inScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToArray();
+            GameObject.Active.SelectMany(g => g.components.OfType<Collider>()).ToArray();
 
         /// <summary>A collider that holds the ray's origin is not hit, as in Unity.</summary>
         public static bool Raycast(Ray ray, float maxDistance, int layerMask)
