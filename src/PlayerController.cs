@@ -71,15 +71,16 @@ public class PlayerController : MonoBehaviour
     {
         if (GameController.Instance.gameStarted == true)
         {
-            // Three short side rays at the front, back and middle of the model block a sideways
-            // move into an obstacle. If any hits, the model stays put this tick while the target
-            // is kept.
+            // Three side rays at the front, back and middle of the model, reaching 0.15 past the
+            // target, block a sideways move into or across an obstacle. If any hits, the model stays
+            // put this tick while the target is kept.
+            float sideDistance = Mathf.Abs(targetPlayerX - playerModel.localPosition.x) + 0.15f;
             if (targetPlayerX > playerModel.localPosition.x)
             {
                 Ray ray = new Ray(new Vector3(playerModel.position.x, 0.2f, playerModel.position.z + 0.13f), new Vector3(playerModel.position.x + 1f, 0.2f, playerModel.position.z + 0.13f) - new Vector3(playerModel.position.x, 0.2f, playerModel.position.z + 0.13f));
                 Ray ray1 = new Ray(new Vector3(playerModel.position.x, 0.2f, playerModel.position.z - 0.35f), new Vector3(playerModel.position.x + 1f, 0.2f, playerModel.position.z - 0.35f) - new Vector3(playerModel.position.x, 0.2f, playerModel.position.z - 0.35f));
                 Ray ray2 = new Ray(new Vector3(playerModel.position.x, 0.2f, playerModel.position.z), new Vector3(playerModel.position.x + 1f, 0.2f, playerModel.position.z) - new Vector3(playerModel.position.x, 0.2f, playerModel.position.z));
-                if (!Physics.Raycast(ray, 0.15f, LayerMask.GetMask("Obstakles")) && !Physics.Raycast(ray1, 0.15f, LayerMask.GetMask("Obstakles")) && !Physics.Raycast(ray2, 0.15f, LayerMask.GetMask("Obstakles")))
+                if (!Physics.Raycast(ray, sideDistance, LayerMask.GetMask("Obstakles")) && !Physics.Raycast(ray1, sideDistance, LayerMask.GetMask("Obstakles")) && !Physics.Raycast(ray2, sideDistance, LayerMask.GetMask("Obstakles")))
                 {
                     // Sets the model straight to the target with no easing, so a long drag moves
                     // it in one step.
@@ -91,7 +92,7 @@ public class PlayerController : MonoBehaviour
                 Ray ray = new Ray(new Vector3(playerModel.position.x, 0.2f, playerModel.position.z + 0.13f), new Vector3(playerModel.position.x - 1f, 0.2f, playerModel.position.z + 0.13f) - new Vector3(playerModel.position.x, 0.2f, playerModel.position.z + 0.13f));
                 Ray ray1 = new Ray(new Vector3(playerModel.position.x, 0.2f, playerModel.position.z - 0.35f), new Vector3(playerModel.position.x - 1f, 0.2f, playerModel.position.z - 0.35f) - new Vector3(playerModel.position.x, 0.2f, playerModel.position.z - 0.35f));
                 Ray ray2 = new Ray(new Vector3(playerModel.position.x, 0.2f, playerModel.position.z), new Vector3(playerModel.position.x - 1f, 0.2f, playerModel.position.z) - new Vector3(playerModel.position.x, 0.2f, playerModel.position.z));
-                if (!Physics.Raycast(ray, 0.15f, LayerMask.GetMask("Obstakles")) && !Physics.Raycast(ray1, 0.15f, LayerMask.GetMask("Obstakles")) && !Physics.Raycast(ray2, 0.15f, LayerMask.GetMask("Obstakles")))
+                if (!Physics.Raycast(ray, sideDistance, LayerMask.GetMask("Obstakles")) && !Physics.Raycast(ray1, sideDistance, LayerMask.GetMask("Obstakles")) && !Physics.Raycast(ray2, sideDistance, LayerMask.GetMask("Obstakles")))
                 {
                     playerModel.localPosition = new Vector3(targetPlayerX, 0, 0);
                 }

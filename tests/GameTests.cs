@@ -103,6 +103,9 @@ public class GameTests
         Assert.InRange(Runner.z, 2, 2.5f);
         Do("drag 50 0");
         Assert.Equal(2, Runner.x, 3);
+        Cube(1, Runner.z + 0.3f);
+        Do("drag 0 50");
+        Assert.Equal(2, Runner.x, 3);
     }
 
     [Fact]

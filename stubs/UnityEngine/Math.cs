@@ -121,6 +121,11 @@ namespace UnityEngine
         }
     }
 
+    public static class Mathf
+    {
+        public static float Abs(float f) => Math.Abs(f);
+    }
+
     public static class Random
     {
         static System.Random random = new System.Random();
