@@ -91,7 +91,7 @@ public class MenuController : MonoBehaviour
     private int skins_exEDid = 12;
 
     public int selectedLevel;
-    private int[] prciesLevels = new int[] { 0, 25000, 100000 };
+    private int[] pricesLevels = new int[] { 0, 25000, 100000 };
 
     private void Awake()
     {
@@ -730,9 +730,9 @@ public class MenuController : MonoBehaviour
         {
             ls_select.SetActive(false);
             ls_buy.SetActive(true);
-            ls_price.text = prciesLevels[selectedLevel].ToString() + "$";
-            ls_price.transform.GetChild(0).GetComponent<Text>().text = prciesLevels[selectedLevel].ToString() + "$";
-            if (PlayerPrefs.GetInt("Moneys") >= prciesLevels[selectedLevel])
+            ls_price.text = pricesLevels[selectedLevel].ToString() + "$";
+            ls_price.transform.GetChild(0).GetComponent<Text>().text = pricesLevels[selectedLevel].ToString() + "$";
+            if (PlayerPrefs.GetInt("Moneys") >= pricesLevels[selectedLevel])
             {
                 ls_buy.GetComponent<Image>().color = new Color32(255, 202, 0, 255);
             }
@@ -764,13 +764,13 @@ public class MenuController : MonoBehaviour
             Instantiate(Resources.Load("Sound_Click"), PlayerController.Instance.transform.position, new Quaternion());
         }
 
-        if (PlayerPrefs.GetInt("Moneys") >= prciesLevels[selectedLevel])
+        if (PlayerPrefs.GetInt("Moneys") >= pricesLevels[selectedLevel])
         {
             if (PlayerPrefs.GetInt("SFX") == 1)
             {
                 Instantiate(Resources.Load("Sound_Buy"), PlayerController.Instance.transform.position, new Quaternion());
             }
-            PlayerPrefs.SetInt("Moneys", PlayerPrefs.GetInt("Moneys") - prciesLevels[selectedLevel]);
+            PlayerPrefs.SetInt("Moneys", PlayerPrefs.GetInt("Moneys") - pricesLevels[selectedLevel]);
             PlayerPrefs.SetInt("Location" + selectedLevel.ToString(), 1);
             PlayerPrefs.SetInt("Location", selectedLevel);
 
