@@ -468,12 +468,12 @@ public class MenuController : MonoBehaviour
             sh_packNext.GetComponent<Button>().interactable = true;
             sh_PackName.text = "Premium Pack";
             sh_PackName.transform.GetChild(0).GetComponent<Text>().text = "Premium Pack";
-            if (selectedSkin < 0 || selectedSkin > 4)
+            if (selectedSkin < skins_prSTid || selectedSkin > skins_prEDid)
             {
-                selectedSkin = 0;
+                selectedSkin = skins_prSTid;
             }
 
-            if (selectedSkin == 0)
+            if (selectedSkin == skins_prSTid)
             {
                 sh_prev.GetComponent<Button>().interactable = false;
             }
@@ -482,7 +482,7 @@ public class MenuController : MonoBehaviour
                 sh_prev.GetComponent<Button>().interactable = true;
             }
 
-            if (selectedSkin == 4)
+            if (selectedSkin == skins_prEDid)
             {
                 sh_next.GetComponent<Button>().interactable = false;
             }
@@ -497,12 +497,12 @@ public class MenuController : MonoBehaviour
             sh_packNext.GetComponent<Button>().interactable = true;
             sh_PackName.text = "Level Pack";
             sh_PackName.transform.GetChild(0).GetComponent<Text>().text = "Level Pack";
-            if (selectedSkin < 5 || selectedSkin > 9)
+            if (selectedSkin < skins_lvlSTid || selectedSkin > skins_lvlEDid)
             {
-                selectedSkin = 5;
+                selectedSkin = skins_lvlSTid;
             }
 
-            if (selectedSkin == 5)
+            if (selectedSkin == skins_lvlSTid)
             {
                 sh_prev.GetComponent<Button>().interactable = false;
             }
@@ -511,7 +511,7 @@ public class MenuController : MonoBehaviour
                 sh_prev.GetComponent<Button>().interactable = true;
             }
 
-            if (selectedSkin == 9)
+            if (selectedSkin == skins_lvlEDid)
             {
                 sh_next.GetComponent<Button>().interactable = false;
             }
@@ -526,12 +526,12 @@ public class MenuController : MonoBehaviour
             sh_packNext.GetComponent<Button>().interactable = false;
             sh_PackName.text = "Super Pack";
             sh_PackName.transform.GetChild(0).GetComponent<Text>().text = "Super Pack";
-            if (selectedSkin < 10 || selectedSkin > 12)
+            if (selectedSkin < skins_exSTid || selectedSkin > skins_exEDid)
             {
-                selectedSkin = 10;
+                selectedSkin = skins_exSTid;
             }
 
-            if (selectedSkin == 10)
+            if (selectedSkin == skins_exSTid)
             {
                 sh_prev.GetComponent<Button>().interactable = false;
             }
@@ -540,7 +540,7 @@ public class MenuController : MonoBehaviour
                 sh_prev.GetComponent<Button>().interactable = true;
             }
 
-            if (selectedSkin == 12)
+            if (selectedSkin == skins_exEDid)
             {
                 sh_next.GetComponent<Button>().interactable = false;
             }
