@@ -7,19 +7,19 @@ public class RandomCube : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Hides 3 to 5 distinct children. The object needs at least as many children as cc, or the
+        // Hides 3 to 5 distinct children. The object needs at least hideCount children, or the
         // loop never ends.
-        int cc = Random.Range(3, 6);
-        List<int> a = new List<int>();
-        while (a.Count != cc)
+        int hideCount = Random.Range(3, 6);
+        List<int> hidden = new List<int>();
+        while (hidden.Count != hideCount)
         {
             int r = Random.Range(0, transform.childCount);
-            if (a.Contains(r) == false)
+            if (hidden.Contains(r) == false)
             {
-                a.Add(r);
+                hidden.Add(r);
             }
         }
-        foreach (int i in a)
+        foreach (int i in hidden)
         {
             transform.GetChild(i).gameObject.SetActive(false);
         }
